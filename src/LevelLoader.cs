@@ -10,13 +10,13 @@ public class LevelLoader : MonoBehaviour
 	public float fadeTime = 0.3f;
 
 	/// <summary>
-	/// This starts a new load coroutine every frame until the scene changes. Each one fades the
-	/// overlay in and then loads "bike".
+	/// This starts the load coroutine once, when the scene starts. It fades the overlay in and
+	/// then loads "bike".
 	/// </summary>
-	public void Update () {
+	public void Start () {
 	
 	StartCoroutine(this.loudujLEVEL0() );
-	}//update
+	}//start
 
 	public System.Collections.IEnumerator loudujLEVEL0 () {
 		StartCoroutine(this.FadeGUITexture(this.guiObject, 1, Fade.In) );

@@ -48,7 +48,7 @@ public class JobTests
     {
         Scenes.Load("bike-intro");
         Play(55);
-        Assert.True(Alpha > 0);
+        Near(0.5f, Alpha);
         Assert.NotNull(GameObject.Find("loader"));
         Play(10);
         Assert.Null(GameObject.Find("loader"));
