@@ -65,13 +65,12 @@ public class SoldierHider : MonoBehaviour
 	public virtual void Update()
 	{
 		count = iPhoneInput.touchCount;
-		int num = count;
-		if (num == 0)
+		if (count == 0)
 		{
 		}
 		else
 		{
-			if (num == 1)
+			if (count == 1)
 			{
 				touch0 = iPhoneInput.GetTouch(0);
 				this.transform.Rotate(Vector3.up * touch0.deltaPosition.x * (float)rotationRate * Time.deltaTime);
@@ -92,7 +91,7 @@ public class SoldierHider : MonoBehaviour
 				rotation.eulerAngles = eulerAngles;
 				CameraMoverVERTIKALNI.transform.rotation = rotation;
 			}
-			else if (num == 2)
+			else if (count == 2)
 			{
 				touch0 = iPhoneInput.GetTouch(0);
 				touch1 = iPhoneInput.GetTouch(1);
@@ -110,7 +109,7 @@ public class SoldierHider : MonoBehaviour
 					Camera.main.fieldOfView = zoomMIN;
 				}
 			}
-			else if (num == 3)
+			else if (count == 3)
 			{
 				// Three fingers pan using only the first finger's motion; clamp box is tighter
 				// here, x and z within ±0.2 and y within -0.5..0.5.
@@ -154,7 +153,7 @@ public class SoldierHider : MonoBehaviour
 					this.transform.position = position;
 				}
 			}
-			else if (num == 4)
+			else if (count == 4)
 			{
 				this.transform.eulerAngles = new Vector3(0f, 90f, 0f);
 				this.transform.position = new Vector3(0f, 0.9f, 0.07f);

@@ -64,13 +64,12 @@ public class TouchCameraController : MonoBehaviour
 	public virtual void Update()
 	{
 		count = iPhoneInput.touchCount;
-		int num = count;
-		if (num == 0)
+		if (count == 0)
 		{
 		}
 		else
 		{
-			if (num == 1)
+			if (count == 1)
 			{
 				touch0 = iPhoneInput.GetTouch(0);
 				// One finger: horizontal drag turns this object about up; vertical drag tilts
@@ -80,11 +79,11 @@ public class TouchCameraController : MonoBehaviour
 				Vec3rotVERTIKALNIstara = CameraMoverVERTIKALNI.transform.eulerAngles;
 				CameraMoverVERTIKALNI.transform.Rotate(Vec3rotVERTIKALNInova);
 			}
-			else if (num == 2)
+			else if (count == 2)
 			{
 				touch0 = iPhoneInput.GetTouch(0);
 				touch1 = iPhoneInput.GetTouch(1);
-				// Current finger spacing; line 90 rebuilds last frame's spacing by subtracting
+				// Current finger spacing; the next line rebuilds last frame's spacing by subtracting
 				// each finger's delta, so no state carries between frames.
 				touchDistance = (touch1.position - touch0.position).magnitude;
 				lastTouchDistance = (touch1.position - touch1.deltaPosition - (touch0.position - touch0.deltaPosition)).magnitude;
@@ -150,7 +149,7 @@ public class TouchCameraController : MonoBehaviour
 					this.transform.position = position;
 				}
 			}
-			else if (num == 4)
+			else if (count == 4)
 			{
 				// Same reset as reset(); keep both copies in step when changing the home pose.
 				this.transform.eulerAngles = new Vector3(0f, 90f, 0f);
