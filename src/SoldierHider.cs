@@ -73,8 +73,8 @@ public class SoldierHider : MonoBehaviour
 			if (count == 1)
 			{
 				touch0 = iPhoneInput.GetTouch(0);
-				this.transform.Rotate(Vector3.up * touch0.deltaPosition.x * (float)rotationRate * Time.deltaTime);
-				Vec3rotVERTIKALNInova = Vector3.right * touch0.deltaPosition.y * (float)rotationRate * -1 * Time.deltaTime;
+				this.transform.Rotate(Vector3.up * touch0.deltaPosition.x * rotationRate * Time.deltaTime);
+				Vec3rotVERTIKALNInova = Vector3.right * touch0.deltaPosition.y * rotationRate * -1 * Time.deltaTime;
 				Vec3rotVERTIKALNIstara = CameraMoverVERTIKALNI.transform.eulerAngles;
 				CameraMoverVERTIKALNI.transform.Rotate(Vec3rotVERTIKALNInova);
 				// eulerAngles.x wraps to 0..360, so this also rejects any upward tilt (e.g. -10
@@ -100,11 +100,11 @@ public class SoldierHider : MonoBehaviour
 				deltaPinch = touchDistance - lastTouchDistance;
 				Camera.main.fieldOfView = Camera.main.fieldOfView - deltaPinch * zoomRate * Time.deltaTime;
 				zoomAKTUALNI = Camera.main.fieldOfView;
-				if (!(zoomAKTUALNI <= (float)zoomMAX))
+				if (!(zoomAKTUALNI <= zoomMAX))
 				{
 					Camera.main.fieldOfView = zoomMAX;
 				}
-				if (!(zoomAKTUALNI >= (float)zoomMIN))
+				if (!(zoomAKTUALNI >= zoomMIN))
 				{
 					Camera.main.fieldOfView = zoomMIN;
 				}

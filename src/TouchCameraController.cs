@@ -74,8 +74,8 @@ public class TouchCameraController : MonoBehaviour
 				touch0 = iPhoneInput.GetTouch(0);
 				// One finger: horizontal drag turns this object about up; vertical drag tilts
 				// CameraMoverVERTIKALNI, sign inverted so dragging up tilts down.
-				this.transform.Rotate(Vector3.up * touch0.deltaPosition.x * (float)rotationRate * Time.deltaTime);
-				Vec3rotVERTIKALNInova = Vector3.right * touch0.deltaPosition.y * (float)rotationRate * -1 * Time.deltaTime;
+				this.transform.Rotate(Vector3.up * touch0.deltaPosition.x * rotationRate * Time.deltaTime);
+				Vec3rotVERTIKALNInova = Vector3.right * touch0.deltaPosition.y * rotationRate * -1 * Time.deltaTime;
 				Vec3rotVERTIKALNIstara = CameraMoverVERTIKALNI.transform.eulerAngles;
 				CameraMoverVERTIKALNI.transform.Rotate(Vec3rotVERTIKALNInova);
 			}
@@ -94,11 +94,11 @@ public class TouchCameraController : MonoBehaviour
 				zoomAKTUALNI = Camera.main.fieldOfView;
 				// Tests the value read after the change, so a single frame can never leave field
 				// of view outside zoomMIN..zoomMAX.
-				if (!(zoomAKTUALNI <= (float)zoomMAX))
+				if (!(zoomAKTUALNI <= zoomMAX))
 				{
 					Camera.main.fieldOfView = zoomMAX;
 				}
-				if (!(zoomAKTUALNI >= (float)zoomMIN))
+				if (!(zoomAKTUALNI >= zoomMIN))
 				{
 					Camera.main.fieldOfView = zoomMIN;
 				}
