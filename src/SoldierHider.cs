@@ -157,11 +157,11 @@ public class SoldierHider : MonoBehaviour
 			{
 				this.transform.eulerAngles = new Vector3(0f, 90f, 0f);
 				this.transform.position = new Vector3(0f, 0.9f, 0.07f);
-				Quaternion rotation2 = CameraMoverVERTIKALNI.transform.rotation;
-				Vector3 eulerAngles2 = rotation2.eulerAngles;
-				eulerAngles2.x = 0f;
-				rotation2.eulerAngles = eulerAngles2;
-				CameraMoverVERTIKALNI.transform.rotation = rotation2;
+				Quaternion rotation = CameraMoverVERTIKALNI.transform.rotation;
+				Vector3 eulerAngles = rotation.eulerAngles;
+				eulerAngles.x = 0f;
+				rotation.eulerAngles = eulerAngles;
+				CameraMoverVERTIKALNI.transform.rotation = rotation;
 				Camera.main.fieldOfView = 60f;
 			}
 		}
