@@ -83,8 +83,8 @@ public class TouchCameraController : MonoBehaviour
 			{
 				touch0 = iPhoneInput.GetTouch(0);
 				touch1 = iPhoneInput.GetTouch(1);
-				// Current finger spacing; the next line rebuilds last frame's spacing by subtracting
-				// each finger's delta, so no state carries between frames.
+				// Current finger spacing; the line after it rebuilds last frame's spacing by
+				// subtracting each finger's delta, so no state carries between frames.
 				touchDistance = (touch1.position - touch0.position).magnitude;
 				lastTouchDistance = (touch1.position - touch1.deltaPosition - (touch0.position - touch0.deltaPosition)).magnitude;
 				// Positive when fingers spread; subtracting it below narrows field of view, so
